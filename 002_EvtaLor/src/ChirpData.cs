@@ -12,6 +12,11 @@ namespace EvtaLor
     [Serializable]
     public class ChirpData
     {
+        // 状态
+        public const int STATUS_NORMAL = 0;
+        public const int STATUS_UPLOADING = 1;
+        public const int STATUS_DOWNLOADING = 2;
+
         // 可序列化成员
         public string dataId;
         /// <summary>

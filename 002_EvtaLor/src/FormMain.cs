@@ -28,10 +28,10 @@ namespace EvtaLor
             // must still be passed on or the form stops working.
             switch (m.Msg)
             {
-            case Chirp.WM_CHIRP_RECV:
+            case Chirp.WM_CHIRP_RECVSUCCESS:
                 onRecv(Chirp.GetDataId(ref m));
                 break;
-            case Chirp.WM_CHIRP_SEND:
+            case Chirp.WM_CHIRP_SENDSUCCESS:
                 onSend();
                 break;
             default:
