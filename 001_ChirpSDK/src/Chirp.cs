@@ -58,7 +58,7 @@ namespace ChirpSDK
 
             // A zero pointer means no wave data is available, and the method then returns null
             // instead of an array.
-            if (ptr.ToInt32() > 0)
+            if (ptr != IntPtr.Zero)
             {
                 unsafe
                 {
