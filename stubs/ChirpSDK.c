@@ -77,7 +77,6 @@ static void *listen_air(void *arg)
     void *(*root_domain)(void) = mono("mono_get_root_domain");
     void *(*thread_attach)(void *) = mono("mono_thread_attach");
     void (*thread_detach)(void *) = mono("mono_thread_detach");
-    void *thread = thread_attach(root_domain());
 
     (void)arg;
     while (listening) {
@@ -87,13 +86,14 @@ static void *listen_air(void *arg)
             char id[256];
             strcpy(heard, air);
             if (sscanf(air, "%d %*s %255s", &pid, id) == 2 && pid != getpid()) {
+                void *thread = thread_attach(root_domain());
                 tone_until = now() + 1;
                 post(WM_CHIRP_RECVSUCCESS, strdup(id));
+                thread_detach(thread);
             }
         }
         usleep(50000);
     }
-    thread_detach(thread);
     return NULL;
 }
 
