@@ -8,6 +8,7 @@ using Xunit;
 
 namespace EvtaLor.Tests
 {
+    [Collection("ui")]
     public class MainWindowTests : FormTest
     {
         ChirpData AddText(string text)

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace EvtaLor.Tests
 {
+    [Collection("ui")]
     public class StartTests : FormTest
     {
         [Fact]

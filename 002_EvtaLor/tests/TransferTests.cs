@@ -10,6 +10,7 @@ using Xunit;
 
 namespace EvtaLor.Tests
 {
+    [Collection("ui")]
     public class TransferTests : FormTest
     {
         static byte[] Png()

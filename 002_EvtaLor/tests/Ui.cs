@@ -11,20 +11,17 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace EvtaLor.Tests
 {
-    // Each test gets its own data folder and opens FormMain as Program does; the item server's
-    // replacement from stubs/ runs for the whole test run, reached through http_proxy.
-    public abstract class FormTest : IDisposable
+    // For the whole run: the item server's replacement from stubs/, reached through http_proxy,
+    // and the sound-SDK stand-in's air and a null sound card, apart from any copy running here.
+    public class StandIns : IDisposable
     {
-        protected readonly string DataFile;
-        protected FormMain Form;
+        readonly Process server;
 
-        static FormTest()
+        public StandIns()
         {
-            string root = typeof(FormTest).Assembly.Location;
+            string root = typeof(StandIns).Assembly.Location;
             while (!File.Exists(Path.Combine(root, "stubs/item_server.py")))
             {
                 root = Path.GetDirectoryName(root);
@@ -33,12 +30,10 @@ namespace EvtaLor.Tests
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Process server = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}/stubs/item_server.py\" {1}", root, port)) { UseShellExecute = false });
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => server.Kill();
+            server = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}/stubs/item_server.py\" {1}", root, port)) { UseShellExecute = false });
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", root + "/stubs/asound.conf");
-            // The stand-in's air, apart from that of any copy of the program running here.
-            string air = NewFolder();
+            string air = FormTest.NewFolder();
             Environment.SetEnvironmentVariable("TMPDIR", air);
             Ui.Air = Path.Combine(air, "chirp-air");
             Ui.WaitFor(() =>
@@ -48,6 +43,23 @@ namespace EvtaLor.Tests
             });
         }
 
+        public void Dispose()
+        {
+            server.Kill();
+        }
+    }
+
+    [CollectionDefinition("ui")]
+    public class UiCollection : ICollectionFixture<StandIns>
+    {
+    }
+
+    // Each test gets its own data folder and opens FormMain as Program does.
+    public abstract class FormTest : IDisposable
+    {
+        protected readonly string DataFile;
+        protected FormMain Form;
+
         protected FormTest()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewFolder());
@@ -56,7 +68,7 @@ namespace EvtaLor.Tests
             typeof(HttpManager).GetField("finishDelegate", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
-        protected static string NewFolder()
+        public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
