@@ -17,11 +17,7 @@ lock = threading.Lock()
 class Handler(BaseHTTPRequestHandler):
     protocol_version = 'HTTP/1.1'
 
-    def setup(self):
-        super().setup()
-        import time; sys.stderr.write('%.3f conn %s\n' % (time.time() % 100, self.client_address))
     def route(self, path):
-        import time; sys.stderr.write('%.3f req %s %s\n' % (time.time() % 100, self.path, dict(self.headers)))
         url = urlsplit(self.path)
         if url.path != '/Chirp/' + path:
             self.reply(b'', status=404)
@@ -42,7 +38,6 @@ class Handler(BaseHTTPRequestHandler):
         if query is None:
             return
         body = self.rfile.read(int(self.headers.get('Content-Length', 0)))
-        import time; sys.stderr.write('%.3f body\n' % (time.time() % 100))
         with lock:
             item_id = secrets.token_hex(5)
             while item_id in items:
