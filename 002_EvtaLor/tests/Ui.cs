@@ -75,11 +75,10 @@ namespace EvtaLor.Tests
             return dir;
         }
 
-        protected FormMain Open()
+        protected void Open()
         {
             Form = new FormMain();
             Form.Show();
-            return Form;
         }
 
         protected T Get<T>(string field)
@@ -145,9 +144,9 @@ namespace EvtaLor.Tests
             return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
-        public static object Call(object owner, string method, params object[] args)
+        public static void Call(object owner, string method, params object[] args)
         {
-            return owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
         public static void WaitFor(Func<bool> done)
