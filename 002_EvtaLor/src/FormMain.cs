@@ -234,8 +234,8 @@ namespace EvtaLor
                 }
                 else
                 {
-                    // Unknown types show nothing and clear curData, but the send area below is
-                    // still set from data.
+                    // Unknown types show nothing and clear curData, so the send button below
+                    // stays off.
                     curData = null;
                 }
             }
@@ -244,7 +244,7 @@ namespace EvtaLor
             if (data.dataId != null)
             {
                 butSend.Text = "发送";
-                butSend.Enabled = true;
+                butSend.Enabled = curData != null;
             }
             else
             {

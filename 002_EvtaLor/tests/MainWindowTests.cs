@@ -42,6 +42,13 @@ namespace EvtaLor.Tests
             string[] air = File.ReadAllText(Ui.Air).Split(' ');
             Assert.Equal(Process.GetCurrentProcess().Id.ToString(), air[0]);
             Assert.Equal(id + "\n", air[2]);
+
+            // A heard item of a type that can't be shown leaves nothing to send.
+            Chirp(Put("application/pdf", "peer host", new byte[] { 1 }));
+
+            Ui.WaitFor(() => List.Items.Count == 4 && List.Items[3].Text.EndsWith("from peer host"));
+            Assert.Null(Current);
+            Assert.False(Get<Button>("butSend").Enabled);
         }
 
         [Fact]
