@@ -76,11 +76,12 @@ namespace EvtaLor
 
                 response.Close();
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
-                // After a WebException the status is left unchanged and no event is raised, so
-                // this data refuses further transfers.
+                // A failed transfer returns the data to normal, so it can be transferred again.
+                // No event is raised: its handlers would start the same transfer at once.
                 Console.WriteLine(e);
+                chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -108,9 +109,10 @@ namespace EvtaLor
 
                 response.Close();
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
     }

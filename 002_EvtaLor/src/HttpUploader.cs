@@ -62,6 +62,7 @@ namespace EvtaLor
             catch (WebException e)
             {
                 Console.WriteLine(e);
+                data.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -92,9 +93,10 @@ namespace EvtaLor
 
                 reqStream.BeginWrite(data.dataContent, 0, data.dataContent.Length, new AsyncCallback(WriteCallBack), reqState);
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                ((RequestState)asynchronousResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -111,9 +113,10 @@ namespace EvtaLor
                 reqStream.Close();
                 reqState.request.BeginGetResponse(new AsyncCallback(RespCallback), reqState);
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                ((RequestState)asyncResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -136,9 +139,10 @@ namespace EvtaLor
 
                 respStream.BeginRead(reqState.dataBuff, 0, reqState.dataReadLen, new AsyncCallback(ReadCallBack), reqState);
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                ((RequestState)asynchronousResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -171,9 +175,10 @@ namespace EvtaLor
                         FormMain.hanlder.Invoke(finishDelegate, chirpData);
                 }
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                ((RequestState)asyncResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
     }
@@ -210,6 +215,7 @@ namespace EvtaLor
             catch (WebException e)
             {
                 Console.WriteLine(e);
+                data.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -240,8 +246,10 @@ namespace EvtaLor
 
                 respStream.BeginRead(reqState.dataBuff, 0, reqState.dataReadLen, new AsyncCallback(ReadCallBack), reqState);
             }
-            catch (WebException)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
+                Console.WriteLine(e);
+                ((RequestState)asynchronousResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
 
@@ -284,9 +292,10 @@ namespace EvtaLor
                         FormMain.hanlder.Invoke(finishDelegate, chirpData);
                 }
             }
-            catch (WebException e)
+            catch (Exception e) when (e is WebException || e is IOException)
             {
                 Console.WriteLine(e);
+                ((RequestState)asyncResult.AsyncState).chirpData.status = ChirpData.STATUS_NORMAL;
             }
         }
     }

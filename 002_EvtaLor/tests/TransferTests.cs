@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
@@ -108,6 +110,32 @@ namespace EvtaLor.Tests
             Assert.Equal(2, List.Items[0].ImageIndex);
             Assert.True(Get<PictureBox>("pictureBox").Visible);
             Assert.Equal(Png(), Saved().GetData(id).dataContent);
+        }
+
+        [Fact]
+        public void AFailedTransferLeavesTheItemFreeToTryAgain()
+        {
+            string id = Put("text/plain", "peer host", new byte[] { 65 });
+            Action<ChirpData>[] uploads = { HttpManager.UploadChirpData, HttpUploadManager.UploadChirpData };
+            Action<ChirpData>[] downloads = { HttpManager.DownloadChirpData, HttpDownloadManager.DownloadChirpData };
+            IWebProxy server = WebRequest.DefaultWebProxy;
+            foreach (Action<ChirpData> start in uploads.Concat(downloads))
+            {
+                ChirpData data = new ChirpData { dataId = id, dataContent = new byte[] { 65 } };
+                try
+                {
+                    // Nothing listens there, so the connection is refused.
+                    WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+                    start(data);
+                    Ui.WaitFor(() => data.status == ChirpData.STATUS_NORMAL);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = server;
+                }
+                start(data);
+                Ui.WaitFor(() => data.status == ChirpData.STATUS_NORMAL && (data.dataId != id || data.userId == "peer host"));
+            }
         }
     }
 }
