@@ -228,7 +228,12 @@ namespace EvtaLor
                 else if (data.dataType.StartsWith("image"))
                 {
                     pictureBox.Visible = true;
+                    Image oldImage = pictureBox.Image;
                     pictureBox.Image = new Bitmap(new MemoryStream(data.dataContent));
+                    if (oldImage != null)
+                    {
+                        oldImage.Dispose();
+                    }
                     butSave.Enabled = true;
                     butDelete.Enabled = true;
                 }
@@ -300,9 +305,10 @@ namespace EvtaLor
             data.userId = System.Net.Dns.GetHostName();
             data.dataType = type;
             data.dataTime = DateTime.Now;
+            FileStream fs = null;
             try
             {
-                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 int len = (int)fs.Length;
                 data.dataContent = new byte[len];
                 fs.Read(data.dataContent, 0, len);
@@ -310,6 +316,10 @@ namespace EvtaLor
             }
             catch
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 return null;
             }
 
@@ -344,6 +354,7 @@ namespace EvtaLor
             FormAddText dlg = new FormAddText();
             if (dlg.ShowDialog() != DialogResult.OK)
             {
+                dlg.Dispose();
                 return;
             }
             ChirpData data = new ChirpData();
@@ -351,6 +362,7 @@ namespace EvtaLor
             data.dataType = "text/plain";
             data.dataTime = DateTime.Now;
             data.dataContent = System.Text.Encoding.UTF8.GetBytes(dlg.text);
+            dlg.Dispose();
 
             dataManager.AddData(data);
             setCurData(data);
@@ -406,6 +418,7 @@ namespace EvtaLor
             }
             catch
             {
+                MessageBox.Show("保存失败", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -430,7 +443,13 @@ namespace EvtaLor
                 points[i].Y = (waveData[i] >> 10) + 16;
             }
             gph.DrawLines(Pens.Blue, points);
+            gph.Dispose();
+            Image oldWave = pictureWave.Image;
             pictureWave.Image = bmp;
+            if (oldWave != null)
+            {
+                oldWave.Dispose();
+            }
         }
 
         // 连接首页

@@ -41,7 +41,7 @@ namespace EvtaLor
             ChirpData chirpData = (ChirpData)data;
             try
             {
-                string address = string.Format("{0}Put.php?dataType={1}&userId={2}", ServerAddress, chirpData.dataType, chirpData.userId);
+                string address = string.Format("{0}Put.php?dataType={1}&userId={2}", ServerAddress, HttpUtility.UrlEncode(chirpData.dataType), HttpUtility.UrlEncode(chirpData.userId));
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(address);
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.Method = "POST";

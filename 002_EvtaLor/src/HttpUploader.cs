@@ -43,7 +43,7 @@ namespace EvtaLor
             data.status = ChirpData.STATUS_UPLOADING;
             try
             {
-                string address = string.Format("{0}?dataType={1}&userId={2}", ServerAddress, data.dataType, data.userId);
+                string address = string.Format("{0}?dataType={1}&userId={2}", ServerAddress, HttpUtility.UrlEncode(data.dataType), HttpUtility.UrlEncode(data.userId));
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(address);
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.Method = "POST";
