@@ -71,12 +71,23 @@ static void post(int msg, const char *wparam)
     runtime_invoke(method_from_name(klass, "PostMessage", 4), NULL, args, NULL);
 }
 
-static void *listen_air(void *arg)
+/* Posts a heard id from a thread of its own that ends there: a thread that stays known to
+ * Mono while it waits outside the runtime holds up every later garbage collection. */
+static void *post_heard(void *id)
 {
-    char air[512];
     void *(*root_domain)(void) = mono("mono_get_root_domain");
     void *(*thread_attach)(void *) = mono("mono_thread_attach");
     void (*thread_detach)(void *) = mono("mono_thread_detach");
+    void *thread = thread_attach(root_domain());
+
+    post(WM_CHIRP_RECVSUCCESS, id);
+    thread_detach(thread);
+    return NULL;
+}
+
+static void *listen_air(void *arg)
+{
+    char air[512];
 
     (void)arg;
     while (listening) {
@@ -86,10 +97,10 @@ static void *listen_air(void *arg)
             char id[256];
             strcpy(heard, air);
             if (sscanf(air, "%d %*s %255s", &pid, id) == 2 && pid != getpid()) {
-                void *thread = thread_attach(root_domain());
+                pthread_t poster;
                 tone_until = now() + 1;
-                post(WM_CHIRP_RECVSUCCESS, strdup(id));
-                thread_detach(thread);
+                pthread_create(&poster, NULL, post_heard, strdup(id));
+                pthread_detach(poster);
             }
         }
         usleep(50000);
