@@ -116,10 +116,9 @@ namespace EvtaLor.Tests
         public void AFailedTransferLeavesTheItemFreeToTryAgain()
         {
             string id = Put("text/plain", "peer host", new byte[] { 65 });
-            Action<ChirpData>[] uploads = { HttpManager.UploadChirpData, HttpUploadManager.UploadChirpData };
-            Action<ChirpData>[] downloads = { HttpManager.DownloadChirpData, HttpDownloadManager.DownloadChirpData };
+            Action<ChirpData>[] starts = { HttpManager.UploadChirpData, HttpUploadManager.UploadChirpData, HttpManager.DownloadChirpData, HttpDownloadManager.DownloadChirpData };
             IWebProxy server = WebRequest.DefaultWebProxy;
-            foreach (Action<ChirpData> start in uploads.Concat(downloads))
+            foreach (Action<ChirpData> start in starts)
             {
                 ChirpData data = new ChirpData { dataId = id, dataContent = new byte[] { 65 } };
                 try
