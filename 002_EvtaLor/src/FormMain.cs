@@ -13,10 +13,10 @@ namespace EvtaLor
         {
             InitializeComponent();
             // Static reference so code outside the form can reach the single main window.
-            hanlder = this;
+            handler = this;
         }
 
-        static public Form hanlder;
+        static public Form handler;
         //私有变量
         private ChirpDataManager dataManager;
         private ChirpData curData;

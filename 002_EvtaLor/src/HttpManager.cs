@@ -9,7 +9,7 @@ namespace EvtaLor
 {
     /// <summary>
     /// Blocking HTTP calls, each run on its own new thread; completion is passed back through
-    /// FormMain.hanlder.Invoke.
+    /// FormMain.handler.Invoke.
     /// </summary>
     public class HttpManager
     {
@@ -72,7 +72,7 @@ namespace EvtaLor
                 chirpData.status = ChirpData.STATUS_NORMAL;
 
                 if (finishDelegate != null)
-                    FormMain.hanlder.Invoke(finishDelegate, chirpData);
+                    FormMain.handler.Invoke(finishDelegate, chirpData);
 
                 response.Close();
             }
@@ -105,7 +105,7 @@ namespace EvtaLor
                 chirpData.status = ChirpData.STATUS_NORMAL;
 
                 if (finishDelegate != null)
-                    FormMain.hanlder.Invoke(finishDelegate, chirpData);
+                    FormMain.handler.Invoke(finishDelegate, chirpData);
 
                 response.Close();
             }

@@ -170,9 +170,9 @@ namespace EvtaLor
                     chirpData.status = ChirpData.STATUS_NORMAL;
 
                     // Raised from a thread-pool thread, so the handler is run through
-                    // FormMain.hanlder.Invoke.
+                    // FormMain.handler.Invoke.
                     if (finishDelegate != null)
-                        FormMain.hanlder.Invoke(finishDelegate, chirpData);
+                        FormMain.handler.Invoke(finishDelegate, chirpData);
                 }
             }
             catch (Exception e) when (e is WebException || e is IOException)
@@ -289,7 +289,7 @@ namespace EvtaLor
                     chirpData.status = ChirpData.STATUS_NORMAL;
 
                     if (finishDelegate != null)
-                        FormMain.hanlder.Invoke(finishDelegate, chirpData);
+                        FormMain.handler.Invoke(finishDelegate, chirpData);
                 }
             }
             catch (Exception e) when (e is WebException || e is IOException)
