@@ -195,9 +195,9 @@ namespace EvtaLor
             // 下载元素
             if (data.dataType == null)
             {
-                // status 0 is the only state that starts a download, so another value stops a
+                // STATUS_NORMAL is the only state that starts a download, so another value stops a
                 // repeat request.
-                if (data.status == 0)
+                if (data.status == ChirpData.STATUS_NORMAL)
                 {
                     // 下载
                     HttpManager.DownloadChirpData(data);
@@ -221,7 +221,7 @@ namespace EvtaLor
                 }
             }
             // Items made on this machine have no id until the upload returns one.
-            if (data.dataId == null && data.status == 0)
+            if (data.dataId == null && data.status == ChirpData.STATUS_NORMAL)
             {
                 HttpManager.UploadChirpData(data);
             }
