@@ -28,13 +28,13 @@ namespace EvtaLor
         /// Swaps images to show the pressed state while the mouse is held.
         /// </summary>
         private void AddBtnEvent() {
-            butSubmit.MouseUp += (MouseEventHandler)((object sender, MouseEventArgs e) => {
+            butSubmit.MouseUp += (sender, e) => {
                 ((Button)sender).BackgroundImage = EvtaLor.Properties.Resources.but_white;
-            });
+            };
 
-            butSubmit.MouseDown += (MouseEventHandler)((object sender, MouseEventArgs e) => {
+            butSubmit.MouseDown += (sender, e) => {
                 ((Button)sender).BackgroundImage = EvtaLor.Properties.Resources.but_white_down;
-            });
+            };
         }
 
         private void butSubmit_Click(object sender, EventArgs e)

@@ -208,7 +208,7 @@ namespace EvtaLor
                 reqState.chirpData = data;
                 reqState.request = request;
 
-                IAsyncResult result = (IAsyncResult)request.BeginGetResponse(new AsyncCallback(RespCallback), reqState);
+                IAsyncResult result = request.BeginGetResponse(new AsyncCallback(RespCallback), reqState);
 
                 ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, TimeoutCallback, request, DefaultTimeout, true);
             }
